@@ -1,0 +1,35 @@
+// Stand-in for the standalone file-panel library (SFB): a panel prints its title and reads the path as
+// the next line of standard input; an empty line is a cancelled panel, which gives no path.
+using System;
+using System.IO;
+
+namespace SFB
+{
+    public struct ExtensionFilter
+    {
+        public string Name;
+        public string[] Extensions;
+
+        public ExtensionFilter(string filterName, params string[] filterExtensions)
+        {
+            Name = filterName;
+            Extensions = filterExtensions;
+        }
+    }
+
+    public static class StandaloneFileBrowser
+    {
+        public static string SaveFilePanel(string title, string directory, string defaultName, ExtensionFilter[] extensions)
+        {
+            Console.WriteLine(title);
+            return Console.ReadLine()?.Trim() ?? "";
+        }
+
+        // Gives no path for a file that does not exist.
+        public static string[] OpenFilePanel(string title, string directory, ExtensionFilter[] extensions, bool multiselect)
+        {
+            string ruta = SaveFilePanel(title, directory, "", extensions);
+            return File.Exists(ruta) ? new[] { ruta } : new string[0];
+        }
+    }
+}
