@@ -870,6 +870,8 @@ public class ControlGeneral : MonoBehaviour
                     go.GetComponent<ControlEsfera>().tipo = "nitrogeno";
                 else if (datos.molColor[i].r == 0 && datos.molColor[i].g == 0)
                     go.GetComponent<ControlEsfera>().tipo = "carbono";
+                else if (datos.molColor[i].r == 1 && datos.molColor[i].b != 1)
+                    go.GetComponent<ControlEsfera>().tipo = "azufre";
                 else
                     go.GetComponent<ControlEsfera>().tipo = "hidrogeno";
                 go.GetComponent<Transform>().position = new Vector3(datos.molPos[i].x, datos.molPos[i].y, datos.molPos[i].z);

@@ -73,7 +73,7 @@ namespace UnityEngine
         {
             float grados = radianes / Grado % 360;
             if (grados < 0) grados += 360;
-            return grados >= 360 ? grados - 360 : grados;
+            return grados >= 360 ? 0 : grados + 0f; // + 0f turns -0 into 0
         }
     }
 
