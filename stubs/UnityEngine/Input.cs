@@ -38,8 +38,9 @@ namespace UnityEngine
 
         internal static void Reiniciar()
         {
-            Avanzar();
-            Avanzar();
+            teclas = new HashSet<KeyCode>();
+            antes = new HashSet<KeyCode>();
+            rueda = 0;
             pulsado = pulsadoAntes = false;
             mousePosition = Vector3.zero;
         }
