@@ -5,15 +5,11 @@ using System.IO;
 
 namespace SFB
 {
+    // The panel reads a typed path, so the filter is not used.
     public struct ExtensionFilter
     {
-        public string Name;
-        public string[] Extensions;
-
         public ExtensionFilter(string filterName, params string[] filterExtensions)
         {
-            Name = filterName;
-            Extensions = filterExtensions;
         }
     }
 

@@ -15,7 +15,7 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public Material material { get; set; } = new Material();
+        public Material material { get; private set; } = new Material();
 
         internal override Component Copiar(GameObject destino)
         {
