@@ -133,7 +133,7 @@ public class EdicionTests : Sesion
         Vector3 p = Pantalla(enlace);
         Assert.Contains("consola: enlace simple eliminado", Correr(Clic(p.x, p.y), "teclas Delete"));
         Assert.Empty(ControlGeneral.uniones);
-        GameObject.Find("ControlGeneral").GetComponent<ControlGeneral>().destroyGameObject(carbono);
+        Correr("boton ControlGeneral destroyGameObject molecula(Clone)");
         Assert.False(EnEscena(carbono));
     }
 

@@ -68,7 +68,12 @@ namespace UnityEngine
             if (m == null) return false;
             try
             {
-                m.Invoke(script, m.GetParameters().Length == 0 ? null : new[] { valor });
+                ParameterInfo[] parametros = m.GetParameters();
+                // A string names a scene object where the method takes one, as a UI button's object
+                // argument does.
+                if (parametros.Length > 0 && parametros[0].ParameterType == typeof(GameObject) && valor is string nombre)
+                    valor = GameObject.Find(nombre);
+                m.Invoke(script, parametros.Length == 0 ? null : new[] { valor });
             }
             catch (TargetInvocationException e)
             {
