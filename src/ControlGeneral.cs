@@ -481,7 +481,7 @@ public class ControlGeneral : MonoBehaviour
                         Debug.Log("Angulo" + theta);
 
 
-                        go.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x - 0.35f, hola3.transform.position.y + 2.25f, hola3.transform.position.z);
+                        go.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x - 0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
                         go2.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x + 0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
 
                         go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
@@ -544,7 +544,7 @@ public class ControlGeneral : MonoBehaviour
                         Debug.Log("Angulo" + theta);
 
 
-                        go.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x - 0.35f, hola3.transform.position.y + 2.25f, hola3.transform.position.z);
+                        go.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x - 0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
                         go2.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x + 0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
 
                         go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
@@ -800,6 +800,7 @@ public class ControlGeneral : MonoBehaviour
             data.linkX.Add(x.transform.eulerAngles.x);
             data.linkY.Add(x.transform.eulerAngles.y);
             data.linkZ.Add(x.transform.eulerAngles.z);
+            data.linkScale.Add(new SerializableVector3(x.transform.localScale.x, x.transform.localScale.y, x.transform.localScale.z));
         }
 
         foreach (GameObject x in dobles)
@@ -831,6 +832,13 @@ public class ControlGeneral : MonoBehaviour
         string[] ruta = SFB.StandaloneFileBrowser.OpenFilePanel("Abrir Molecula", Application.persistentDataPath, extensions, false);
         if (ruta.Length > 0)
         {
+            BinaryFormatter read = new BinaryFormatter();
+            read.Binder = new TiposMolecula();
+            Debug.Log("Si existe file");
+            using FileStream file = File.Open(ruta[0], FileMode.Open);
+            Molecula datos = (Molecula)read.Deserialize(file);
+            file.Close();
+
             for (int i = moleculas.Count - 1; i >= 0; i--)
             {
                 GameObject quitar = moleculas[i];
@@ -850,12 +858,6 @@ public class ControlGeneral : MonoBehaviour
                 Destroy(quitar);
             }
             Debug.Log("Hasta aquí bien");
-            BinaryFormatter read = new BinaryFormatter();
-            Debug.Log("Si existe file");
-            FileStream file = File.Open(ruta[0], FileMode.Open);
-            Molecula datos = (Molecula)read.Deserialize(file);
-            file.Close();
-
 
             for (int i = 0; i < datos.molPos.Count; i++)
             {
@@ -873,7 +875,10 @@ public class ControlGeneral : MonoBehaviour
                 else if (datos.molColor[i].r == 1 && datos.molColor[i].b != 1)
                     go.GetComponent<ControlEsfera>().tipo = "azufre";
                 else
+                {
                     go.GetComponent<ControlEsfera>().tipo = "hidrogeno";
+                    go.GetComponent<Transform>().localScale -= new Vector3(0.9f, 0.9f, 0.9f);
+                }
                 go.GetComponent<Transform>().position = new Vector3(datos.molPos[i].x, datos.molPos[i].y, datos.molPos[i].z);
                 moleculas.Add(go);
                 Debug.Log("Ha recorrido una vez más");
@@ -887,6 +892,8 @@ public class ControlGeneral : MonoBehaviour
                 go.GetComponent<Renderer>().material.color = Color.white;
                 go.GetComponent<Transform>().position = new Vector3(datos.linkPos[i].x, datos.linkPos[i].y, datos.linkPos[i].z);
                 go.transform.Rotate(datos.linkX[i], datos.linkY[i], datos.linkZ[i]);
+                if (datos.linkScale != null)
+                    go.GetComponent<Transform>().localScale = new Vector3(datos.linkScale[i].x, datos.linkScale[i].y, datos.linkScale[i].z);
 
                 uniones.Add(go);
             }
@@ -919,7 +926,7 @@ public class ControlGeneral : MonoBehaviour
         if ((Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl)) == true)
         {
 
-            if (Input.GetKey(KeyCode.A))  //Abrir Molecula
+            if (Input.GetKeyDown(KeyCode.A))  //Abrir Molecula
             {
                 load();
             }

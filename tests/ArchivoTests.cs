@@ -28,27 +28,29 @@ public class ArchivoTests : Sesion, IDisposable
     public void Guardar_y_abrir_devuelve_atomos_y_enlaces_como_eran()
     {
         Correr(Atomo("oxigeno", 400, 300), Atomo("nitrogeno", 300, 300), Atomo("azufre", 500, 200), Atomo("carbono", 450, 450),
-            Clic(400, 300), "teclas LeftControl L", Clic(500, 400));
+            Clic(400, 300), "teclas LeftControl L", Clic(500, 400), "teclas LeftControl D", Clic(300, 200), Atomo("hidrogeno", 250, 250));
         string[] antes = ControlGeneral.moleculas.Concat(ControlGeneral.uniones).Select(Describir).ToArray();
         string salida = Correr("teclas LeftControl G", Ruta("m.ami"));
         Assert.Contains("Guardar Molecula\n", salida);
         Molecula datos = Leer(Ruta("m.ami"));
-        Assert.Equal(4, datos.molPos.Count);
+        Assert.Equal(5, datos.molPos.Count);
         Assert.Equal(-3.85, datos.molPos[1].x, 2);
         Assert.Equal(0.016, datos.molColor[2].b, 3);
-        Assert.Equal(1.95, datos.linkPos.Single().x, 2);
+        Assert.Equal(1.95, datos.linkPos[0].x, 2);
         Assert.Equal(300, datos.linkX[0], 2);
         Assert.Equal(270, datos.linkY[0], 2);
 
-        Correr(Atomo("hidrogeno", 300, 450), "teclas LeftControl A", Ruta("m.ami"), "");
+        // Ctrl+A held for two frames opens the panel once.
+        salida = Correr(Atomo("hidrogeno", 300, 450), "teclas LeftControl A", Ruta("m.ami"), "teclas LeftControl A", "");
+        Assert.Single(salida.Split("Abrir Molecula\n").Skip(1));
         Assert.Equal(antes, ControlGeneral.moleculas.Concat(ControlGeneral.uniones).Select(Describir));
-        Assert.Equal(5, Motor.escena.Count(g => g.GetComponent<Renderer>() != null));
+        Assert.Equal(8, Motor.escena.Count(g => g.GetComponent<Renderer>() != null));
     }
 
     static string Describir(GameObject pieza)
     {
         Color c = pieza.GetComponent<Renderer>().material.color;
-        return FormattableString.Invariant($"{pieza.GetComponent<ControlEsfera>()?.tipo} {pieza.transform.position} {Quaternion.Rotar(pieza.transform.rotation, Vector3.up)} {c.r} {c.g} {c.b}");
+        return FormattableString.Invariant($"{pieza.GetComponent<ControlEsfera>()?.tipo} {pieza.transform.position} {pieza.transform.localScale} {Quaternion.Rotar(pieza.transform.rotation, Vector3.up)} {c.r} {c.g} {c.b}");
     }
 
     [Fact]
@@ -94,6 +96,11 @@ public class ArchivoTests : Sesion, IDisposable
         Assert.Empty(Directory.GetFiles(carpeta));
         string salida = Correr("teclas LeftControl A", "", "", "teclas LeftControl A", Ruta("no.ami"));
         Assert.Contains("Abrir Molecula\n", salida);
+        Assert.True(EnEscena(ControlGeneral.moleculas.Single()));
+
+        // A file that is not a molecule keeps the scene too.
+        File.WriteAllText(Ruta("roto.ami"), "no es una molécula");
+        Correr("", "teclas LeftControl A", Ruta("roto.ami"));
         Assert.True(EnEscena(ControlGeneral.moleculas.Single()));
     }
 }
