@@ -5,7 +5,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
-// J10 to J12: saving and loading through the file panels, and a double bond read from a file.
+// Saving and loading through the file panels, and a double bond read from a file.
 public class ArchivoTests : Sesion, IDisposable
 {
     readonly string carpeta = Directory.CreateTempSubdirectory("moleculas").FullName, actual = Directory.GetCurrentDirectory();

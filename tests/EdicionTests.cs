@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// J1 to J9: the start, atoms, bonds, selection, dragging, turning, deleting and the camera.
+// The start, atoms, bonds, selection, dragging, turning, deleting and the camera.
 public class EdicionTests : Sesion
 {
     [Fact]
