@@ -197,8 +197,8 @@ public class ControlGeneral : MonoBehaviour
             case 5:
                 unsetBotones();
                 consola.text = "Seleccione un átomo, presione el botón de crear enlace y haga click en el lugar donde desee que se cree el enlace (Solo se creará en ángulos de 60 grados)";
-                GameObject hola = getSeleccionado();
-                if (hola!=null)
+                GameObject origen = getSeleccionado();
+                if (origen!=null)
                 {
                     controlCreacion[5] = 1;
                     plantilla = Resources.Load("union") as GameObject;
@@ -206,14 +206,14 @@ public class ControlGeneral : MonoBehaviour
 
                     go.GetComponent<Renderer>().material.color = Color.white;
                     Vector3 mousePos;
-                    Vector3 hola2;
+                    Vector3 origenPantalla;
 
                     if (y >= 315 || y < 45)
                     {
                         mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z + 20);
-                        hola2 = Camera.main.WorldToScreenPoint(hola.transform.position);
-                        float dx = hola2.x - mousePos.x;
-                        float dy = hola2.y - mousePos.y;
+                        origenPantalla = Camera.main.WorldToScreenPoint(origen.transform.position);
+                        float dx = origenPantalla.x - mousePos.x;
+                        float dy = origenPantalla.y - mousePos.y;
                         Debug.Log(dx + ", Y:" + dy);
                         float theta = Mathf.Atan2(dy, dx) - Mathf.Atan2(0, -1);
 
@@ -222,44 +222,44 @@ public class ControlGeneral : MonoBehaviour
                         Debug.Log("Angulo"+theta);
 
 
-                        go.GetComponent<Transform>().position = new Vector3(hola.transform.position.x, hola.transform.position.y + 2.25f, hola.transform.position.z);
+                        go.GetComponent<Transform>().position = new Vector3(origen.transform.position.x, origen.transform.position.y + 2.25f, origen.transform.position.z);
                         if (theta >= 0 && theta < 60)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.down, 90);
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.back, 60);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.down, 90);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.back, 60);
                         }
                         else if (theta >= 60 && theta < 120)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.down, 90);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.down, 90);
                         }
                         else if (theta >= 120 && theta < 180)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.down, 90);
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.forward, 60);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.down, 90);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.forward, 60);
                         }
                         else if (theta >= 180 && theta < 240)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.up, 90);
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.forward, 120);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.up, 90);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.forward, 120);
                         }
                         else if (theta >= 240 && theta < 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.up, 90);
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.back, 180);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.up, 90);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.back, 180);
                         }
                         else if (theta > 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.down, 90);
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.back, 120);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.down, 90);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.back, 120);
                         }
 
                     }
                     else if (y >= 45 && y < 135)
                     {
                         mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z + 20);
-                        hola2 = Camera.main.WorldToScreenPoint(hola.transform.position);
-                        float dx = hola2.x - mousePos.x;
-                        float dy = hola2.y - mousePos.y;
+                        origenPantalla = Camera.main.WorldToScreenPoint(origen.transform.position);
+                        float dx = origenPantalla.x - mousePos.x;
+                        float dy = origenPantalla.y - mousePos.y;
                         Debug.Log(dx + ", Y:" + dy);
                         float theta = Mathf.Atan2(dy, dx) - Mathf.Atan2(0, -1);
 
@@ -268,37 +268,37 @@ public class ControlGeneral : MonoBehaviour
                         Debug.Log("Angulo" + theta);
 
 
-                        go.GetComponent<Transform>().position = new Vector3(hola.transform.position.x, hola.transform.position.y + 2.25f, hola.transform.position.z);
+                        go.GetComponent<Transform>().position = new Vector3(origen.transform.position.x, origen.transform.position.y + 2.25f, origen.transform.position.z);
                         if (theta >= 0 && theta < 60)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.left, 60);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.left, 60);
                         }
                         else if (theta >= 60 && theta < 120)
                         {
                         }
                         else if (theta >= 120 && theta < 180)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.right, 60);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.right, 60);
                         }
                         else if (theta >= 180 && theta < 240)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.right, 120);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.right, 120);
                         }
                         else if (theta >= 240 && theta < 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.left, 180);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.left, 180);
                         }
                         else if (theta > 300 )
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.left, 120);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.left, 120);
                         }
                     }
                     else if (y >= 225 && y < 315)
                     {
                         mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z + 20);
-                        hola2 = Camera.main.WorldToScreenPoint(hola.transform.position);
-                        float dx = hola2.x - mousePos.x;
-                        float dy = hola2.y - mousePos.y;
+                        origenPantalla = Camera.main.WorldToScreenPoint(origen.transform.position);
+                        float dx = origenPantalla.x - mousePos.x;
+                        float dy = origenPantalla.y - mousePos.y;
                         Debug.Log(dx + ", Y:" + dy);
                         float theta = Mathf.Atan2(dy, dx) - Mathf.Atan2(0, -1);
 
@@ -307,37 +307,37 @@ public class ControlGeneral : MonoBehaviour
                         Debug.Log("Angulo" + theta);
 
 
-                        go.GetComponent<Transform>().position = new Vector3(hola.transform.position.x, hola.transform.position.y + 2.25f, hola.transform.position.z);
+                        go.GetComponent<Transform>().position = new Vector3(origen.transform.position.x, origen.transform.position.y + 2.25f, origen.transform.position.z);
                         if (theta >= 0 && theta < 60)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.right, 60);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.right, 60);
                         }
                         else if (theta >= 60 && theta < 120)
                         {
                         }
                         else if (theta >= 120 && theta < 180)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.left, 60);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.left, 60);
                         }
                         else if (theta >= 180 && theta < 240)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.left, 120);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.left, 120);
                         }
                         else if (theta >= 240 && theta < 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.right, 180);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.right, 180);
                         }
                         else if (theta > 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.right, 120);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.right, 120);
                         }
                     }
                     else if (y >= 135 && y < 225)
                     {
                         mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z + 20);
-                        hola2 = Camera.main.WorldToScreenPoint(hola.transform.position);
-                        float dx = hola2.x - mousePos.x;
-                        float dy = hola2.y - mousePos.y;
+                        origenPantalla = Camera.main.WorldToScreenPoint(origen.transform.position);
+                        float dx = origenPantalla.x - mousePos.x;
+                        float dy = origenPantalla.y - mousePos.y;
                         Debug.Log(dx + ", Y:" + dy);
                         float theta = Mathf.Atan2(dy, dx) - Mathf.Atan2(0, -1);
 
@@ -346,35 +346,35 @@ public class ControlGeneral : MonoBehaviour
                         Debug.Log("Angulo" + theta);
 
 
-                        go.GetComponent<Transform>().position = new Vector3(hola.transform.position.x, hola.transform.position.y + 2.25f, hola.transform.position.z);
+                        go.GetComponent<Transform>().position = new Vector3(origen.transform.position.x, origen.transform.position.y + 2.25f, origen.transform.position.z);
                         if (theta >= 0 && theta < 60)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.down, 90);
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.forward, 60);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.down, 90);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.forward, 60);
                         }
                         else if (theta >= 60 && theta < 120)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.down, 90);                            
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.down, 90);                            
                         }
                         else if (theta >= 120 && theta < 180)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.down, 90);
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.back, 60);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.down, 90);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.back, 60);
                         }
                         else if (theta >= 180 && theta < 240)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.up, 90);
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.back, 120);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.up, 90);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.back, 120);
                         }
                         else if (theta >= 240 && theta < 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.up, 90);
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.forward, 180);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.up, 90);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.forward, 180);
                         }
                         else if (theta > 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.down, 90);
-                            go.GetComponent<Transform>().RotateAround(hola.transform.position, Vector3.forward, 120);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.down, 90);
+                            go.GetComponent<Transform>().RotateAround(origen.transform.position, Vector3.forward, 120);
                         }
 
 
@@ -390,8 +390,8 @@ public class ControlGeneral : MonoBehaviour
             case 6:
                 unsetBotones();
                 consola.text = "Seleccione un átomo, presione el botón de crear enlace y haga click en el lugar donde desee que se cree el enlace (Solo se creará en ángulos de 60 grados)";
-                GameObject hola3 = getSeleccionado();
-                if (hola3 != null)
+                GameObject origenDoble = getSeleccionado();
+                if (origenDoble != null)
                 {
                     controlCreacion[5] = 1;
                     plantilla = Resources.Load("union") as GameObject;
@@ -402,14 +402,14 @@ public class ControlGeneral : MonoBehaviour
                     go.GetComponent<Renderer>().material.color = Color.white;
                     go2.GetComponent<Renderer>().material.color = Color.white;
                     Vector3 mousePos;
-                    Vector3 hola4;
+                    Vector3 origenPantalla;
 
                     if (y >= 315 || y < 45)
                     {
                         mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z + 20);
-                        hola4 = Camera.main.WorldToScreenPoint(hola3.transform.position);
-                        float dx = hola4.x - mousePos.x;
-                        float dy = hola4.y - mousePos.y;
+                        origenPantalla = Camera.main.WorldToScreenPoint(origenDoble.transform.position);
+                        float dx = origenPantalla.x - mousePos.x;
+                        float dy = origenPantalla.y - mousePos.y;
                         Debug.Log(dx + ", Y:" + dy);
                         float theta = Mathf.Atan2(dy, dx) - Mathf.Atan2(0, -1);
 
@@ -417,15 +417,15 @@ public class ControlGeneral : MonoBehaviour
                         if (theta < 0f) theta += 360f;
                         Debug.Log("Angulo" + theta);
 
-                        go.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x-0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
-                        go2.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x + 0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
+                        go.GetComponent<Transform>().position = new Vector3(origenDoble.transform.position.x-0.35f, origenDoble.transform.position.y + 2.15f, origenDoble.transform.position.z);
+                        go2.GetComponent<Transform>().position = new Vector3(origenDoble.transform.position.x + 0.35f, origenDoble.transform.position.y + 2.15f, origenDoble.transform.position.z);
 
                         go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         go2.GetComponent<Transform>().localScale -= new Vector3(0f,0.3f, 0f);
                         if (theta >= 0 && theta < 60)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.back, 60);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.back, 60);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.back, 60);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.back, 60);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
@@ -435,32 +435,32 @@ public class ControlGeneral : MonoBehaviour
                         }
                         else if (theta >= 120 && theta < 180)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.forward, 60);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.forward, 60);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.forward, 60);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.forward, 60);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta >= 180 && theta < 240)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.forward, 120);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.forward, 120);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.forward, 120);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.forward, 120);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta >= 240 && theta < 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.back, 180);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.back, 180);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.back, 180);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.back, 180);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta > 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.back, 120);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.back, 120);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.back, 120);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.back, 120);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
@@ -470,9 +470,9 @@ public class ControlGeneral : MonoBehaviour
                     else if (y >= 45 && y < 135)
                     {
                         mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z + 20);
-                        hola4 = Camera.main.WorldToScreenPoint(hola3.transform.position);
-                        float dx = hola4.x - mousePos.x;
-                        float dy = hola4.y - mousePos.y;
+                        origenPantalla = Camera.main.WorldToScreenPoint(origenDoble.transform.position);
+                        float dx = origenPantalla.x - mousePos.x;
+                        float dy = origenPantalla.y - mousePos.y;
                         Debug.Log(dx + ", Y:" + dy);
                         float theta = Mathf.Atan2(dy, dx) - Mathf.Atan2(0, -1);
 
@@ -481,15 +481,15 @@ public class ControlGeneral : MonoBehaviour
                         Debug.Log("Angulo" + theta);
 
 
-                        go.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x - 0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
-                        go2.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x + 0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
+                        go.GetComponent<Transform>().position = new Vector3(origenDoble.transform.position.x - 0.35f, origenDoble.transform.position.y + 2.15f, origenDoble.transform.position.z);
+                        go2.GetComponent<Transform>().position = new Vector3(origenDoble.transform.position.x + 0.35f, origenDoble.transform.position.y + 2.15f, origenDoble.transform.position.z);
 
                         go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         if (theta >= 0 && theta < 60)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.left, 60);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.left, 60);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.left, 60);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.left, 60);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
@@ -499,32 +499,32 @@ public class ControlGeneral : MonoBehaviour
                         }
                         else if (theta >= 120 && theta < 180)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.right, 60);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.right, 60);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.right, 60);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.right, 60);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta >= 180 && theta < 240)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.right, 120);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.right, 120);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.right, 120);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.right, 120);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta >= 240 && theta < 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.left, 180);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.left, 180);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.left, 180);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.left, 180);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta > 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.left, 120);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.left, 120);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.left, 120);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.left, 120);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
@@ -533,9 +533,9 @@ public class ControlGeneral : MonoBehaviour
                     else if (y >= 225 && y < 315)
                     {
                         mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z + 20);
-                        hola4 = Camera.main.WorldToScreenPoint(hola3.transform.position);
-                        float dx = hola4.x - mousePos.x;
-                        float dy = hola4.y - mousePos.y;
+                        origenPantalla = Camera.main.WorldToScreenPoint(origenDoble.transform.position);
+                        float dx = origenPantalla.x - mousePos.x;
+                        float dy = origenPantalla.y - mousePos.y;
                         Debug.Log(dx + ", Y:" + dy);
                         float theta = Mathf.Atan2(dy, dx) - Mathf.Atan2(0, -1);
 
@@ -544,15 +544,15 @@ public class ControlGeneral : MonoBehaviour
                         Debug.Log("Angulo" + theta);
 
 
-                        go.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x - 0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
-                        go2.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x + 0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
+                        go.GetComponent<Transform>().position = new Vector3(origenDoble.transform.position.x - 0.35f, origenDoble.transform.position.y + 2.15f, origenDoble.transform.position.z);
+                        go2.GetComponent<Transform>().position = new Vector3(origenDoble.transform.position.x + 0.35f, origenDoble.transform.position.y + 2.15f, origenDoble.transform.position.z);
 
                         go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         if (theta >= 0 && theta < 60)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.right, 60);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.right, 60);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.right, 60);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.right, 60);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
@@ -562,32 +562,32 @@ public class ControlGeneral : MonoBehaviour
                         }
                         else if (theta >= 120 && theta < 180)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.left, 60);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.left, 60);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.left, 60);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.left, 60);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta >= 180 && theta < 240)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.left, 120);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.left, 120);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.left, 120);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.left, 120);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta >= 240 && theta < 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.right, 180);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.right, 180);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.right, 180);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.right, 180);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta > 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.right, 120);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.right, 120);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.right, 120);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.right, 120);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
@@ -596,9 +596,9 @@ public class ControlGeneral : MonoBehaviour
                     else if (y >= 135 && y < 225)
                     {
                         mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z + 20);
-                        hola4 = Camera.main.WorldToScreenPoint(hola3.transform.position);
-                        float dx = hola4.x - mousePos.x;
-                        float dy = hola4.y - mousePos.y;
+                        origenPantalla = Camera.main.WorldToScreenPoint(origenDoble.transform.position);
+                        float dx = origenPantalla.x - mousePos.x;
+                        float dy = origenPantalla.y - mousePos.y;
                         Debug.Log(dx + ", Y:" + dy);
                         float theta = Mathf.Atan2(dy, dx) - Mathf.Atan2(0, -1);
 
@@ -607,14 +607,14 @@ public class ControlGeneral : MonoBehaviour
                         Debug.Log("Angulo" + theta);
 
 
-                        go.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x - 0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
-                        go2.GetComponent<Transform>().position = new Vector3(hola3.transform.position.x + 0.35f, hola3.transform.position.y + 2.15f, hola3.transform.position.z);
+                        go.GetComponent<Transform>().position = new Vector3(origenDoble.transform.position.x - 0.35f, origenDoble.transform.position.y + 2.15f, origenDoble.transform.position.z);
+                        go2.GetComponent<Transform>().position = new Vector3(origenDoble.transform.position.x + 0.35f, origenDoble.transform.position.y + 2.15f, origenDoble.transform.position.z);
                         go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         if (theta >= 0 && theta < 60)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.forward, 60);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.forward, 60);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.forward, 60);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.forward, 60);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
@@ -626,32 +626,32 @@ public class ControlGeneral : MonoBehaviour
                         }
                         else if (theta >= 120 && theta < 180)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.back, 60);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.back, 60);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.back, 60);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.back, 60);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta >= 180 && theta < 240)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.back, 120);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.back, 120);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.back, 120);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.back, 120);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta >= 240 && theta < 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.forward, 180);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.forward, 180);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.forward, 180);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.forward, 180);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                         }
                         else if (theta > 300)
                         {
-                            go.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.forward, 120);
-                            go2.GetComponent<Transform>().RotateAround(hola3.transform.position, Vector3.forward, 120);
+                            go.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.forward, 120);
+                            go2.GetComponent<Transform>().RotateAround(origenDoble.transform.position, Vector3.forward, 120);
 
                             go.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
                             go2.GetComponent<Transform>().localScale -= new Vector3(0f, 0.3f, 0f);
