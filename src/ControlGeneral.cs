@@ -396,7 +396,6 @@ public class ControlGeneral : MonoBehaviour
                     controlCreacion[5] = 1;
                     plantilla = Resources.Load("union") as GameObject;
                     go = Instantiate(plantilla);
-                    GameObject plantilla2 = Resources.Load("union") as GameObject;
                     GameObject go2 = Instantiate(plantilla);
 
                     go.GetComponent<Renderer>().material.color = Color.white;
