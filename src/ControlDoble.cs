@@ -69,11 +69,6 @@ public class ControlDoble : MonoBehaviour {
     }
     //Métodos que permiten la rotación de la molécula por los ejes x e y
 	public void modificaRotacion(){
-		//posición del primer cilindro
-		Vector3 aux= t2.transform.localPosition;
-		// aux is a local copy that is never assigned back, so this line does not move either
-		// cylinder.
-		aux.Set (t1.transform.position.x + 3f, t2.transform.position.y, t2.transform.position.z);
 		//se realiza la rotación
 		t1.transform.Rotate (0, 0, 15f);
 		// Both cylinders turn by the same 15 degrees about their own local axes, not about a
@@ -82,9 +77,6 @@ public class ControlDoble : MonoBehaviour {
 	}
 
 	public void modificaRotacionder(){
-		//posición segundo cilindro
-		Vector3 aux= t2.transform.localPosition;
-		aux.Set (t1.transform.position.x, t2.transform.position.y, t2.transform.position.z);
 		//se realiza la rotación
 		t1.transform.Rotate (0, 0, -15f);
 		// Mirrors modificaRotacion with -15 degrees, so one call of each returns both cylinders to
@@ -92,8 +84,6 @@ public class ControlDoble : MonoBehaviour {
 		t2.transform.Rotate (0, 0, -15f);
 	}
 	public void modificaRotacionup(){
-		Vector3 aux= t2.transform.localPosition;
-		aux.Set (t1.transform.position.x, t2.transform.position.y, t2.transform.position.z);
 		// Tilts both cylinders 15 degrees about their local x axis.
 		t1.transform.Rotate (-15f,0, 0);
 		t2.transform.Rotate (-15f, 0, 0);
